@@ -1,0 +1,26 @@
+using System;
+
+
+namespace LitJson
+{
+/// <summary>
+/// Token kinds the reader yields while reading JSON.
+/// </summary>
+public enum JsonToken
+{
+	None,
+	
+	ObjectStart,
+	PropertyName,
+	ObjectEnd,
+	ArrayStart,
+	ArrayEnd,
+	Int,
+	Long,
+	Double,
+	String,
+	Boolean,
+	Null
+	
+}
+}

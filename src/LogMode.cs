@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Log severity levels.
+/// </summary>
+public enum LogMode
+{
+	info,
+	debug,
+	warning,
+	error
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Called once for each binding, with its id.
+/// </summary>
+public delegate void keyEnumerationDelegate(string id, InputEntry entry);
