@@ -171,7 +171,7 @@ public class EvilCameraManager : MonoBehaviour {
     }
 
     //fading camera
-    public Easing FadeOutColor(Color _col, float _time, EasingType _easingType){
+    public Easing FadeOutColor(Color _col, float _time, EasingType _easingType = EasingType.Linear){
         // Eases alpha from 0 to 1 over _time. The colour and renderer are set in the start
         // callback, so a delay set on the returned Easing also postpones them.
         Initialize();
@@ -198,7 +198,7 @@ public class EvilCameraManager : MonoBehaviour {
         myPlaneRenderer.enabled = true;
     }
 
-    public Easing FadeIn(float _time, EasingType _easingType){
+    public Easing FadeIn(float _time, EasingType _easingType = EasingType.Linear){
         Initialize();
         if (error)
             return null;

@@ -14,7 +14,7 @@ public class EvilSensorManager : MonoBehaviour {
 	public int compressioniTmp;
 	public int mediaCompressioniPerMin;
 	public int compressioniTotali;
-	public List<float> compressioniArchivio;
+	public List<float> compressioniArchivio = new List<float>();
 	private float lastTime;
 	public float lastCPM;
 	public bool intime;

@@ -6,6 +6,7 @@ public class StateManager
 {
 	
 	protected State currentState;
+	protected string currentStateName;
 	private Dictionary<string, State> registeredStates;
 
 	public StateManager ()
@@ -39,14 +40,15 @@ public class StateManager
 		}
 		
 		// Order on a switch: exit hooks of the old state, then reset of the new one, then its
-		// enter hooks. The exit script name is built from the new state's name, not the old one's.
+		// enter hooks.
 		if(currentState!=null){
 			
-			LuaManager.executeFunctionIfExists("State_"+_stateName+"_OnStateExit", new object[]{currentState});
+			LuaManager.executeFunctionIfExists("State_"+currentStateName+"_OnStateExit", new object[]{currentState});
 			
 			currentState._onStateExit();
 		}
 		currentState = registeredStates[_stateName];
+		currentStateName = _stateName;
 		currentState.resetState();
 		
 		LuaManager.executeFunctionIfExists("State_"+_stateName+"_OnStateEnter", new object[]{currentState});

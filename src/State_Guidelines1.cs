@@ -187,7 +187,6 @@ public class State_Guidelines1 : State
 
 			sl.lente = EvilGuiImage.create("Guidelines.Lente"+iz,ResourceManager.loadTexture("textures/lente") ,-2, 0, 1, 1 ,null,EvilGuiComponent.Align.Bottom,EvilGuiComponent.Align.Right);
 			sl.lente.setCoordsType(EvilGuiComponent.CoordsType.Relative); 
-			sl.lente.x = 0.01f;
 			sl.lente.y = 0.075f;
 			sl.lente.w = 0.165f;
 			sl.lente.h = 0.1f;
