@@ -76,8 +76,8 @@ public class EvilGui : MonoBehaviour {
    private void mouseUp(Vector3 point) {
       IEnumerable<EvilGuiComponent> hits = components
          .Where(c => c != null && c.enabled && !c.hidden && c.contains(point))
-         .OrderByDescending(c => depth(c, true))
-         .ThenByDescending(c => depth(c, false));
+         .OrderByDescending(c => zorderAlongParents(c))
+         .ThenByDescending(c => parentCount(c));
       List<EvilGuiComponent> receivers = new List<EvilGuiComponent>();
       foreach (EvilGuiComponent c in hits) {
          EvilGuiComponent receiver = c.masterComponent != null ? c.masterComponent : c;
@@ -93,11 +93,19 @@ public class EvilGui : MonoBehaviour {
       }
    }
 
-   private static int depth(EvilGuiComponent c, bool byZorder) {
+   private static int zorderAlongParents(EvilGuiComponent c) {
       int sum = 0;
       for (; c != null; c = c.parentComponent) {
-         sum += byZorder ? c.zorder : 1;
+         sum += c.zorder;
       }
       return sum;
+   }
+
+   private static int parentCount(EvilGuiComponent c) {
+      int count = 0;
+      for (c = c.parentComponent; c != null; c = c.parentComponent) {
+         count++;
+      }
+      return count;
    }
 }
