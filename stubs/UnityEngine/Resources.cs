@@ -9,10 +9,11 @@ namespace UnityEngine
 	{
 		private static string _root = Path.Combine(AppContext.BaseDirectory, "Resources");
 		private static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		private static List<string> listed;
 
 		public static string root {
 			get { return _root; }
-			set { _root = value; loaded.Clear(); }
+			set { _root = value; loaded.Clear(); listed = null; }
 		}
 
 		public static Object Load(string path) {
@@ -49,12 +50,17 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
+		/// <summary>
+		/// The folder is listed once for each root.
+		/// </summary>
 		private static List<string> files() {
-			List<string> all = new List<string>();
+			if (listed != null)
+				return listed;
+			listed = new List<string>();
 			if (Directory.Exists(_root))
-				all.AddRange(Directory.GetFiles(_root, "*", SearchOption.AllDirectories));
-			all.Sort(StringComparer.Ordinal);
-			return all;
+				listed.AddRange(Directory.GetFiles(_root, "*", SearchOption.AllDirectories));
+			listed.Sort(StringComparer.Ordinal);
+			return listed;
 		}
 
 		private static string assetPath(string file) {
