@@ -275,7 +275,7 @@ public class State_Guidelines1 : State
 		float ratio = Screen.width  / Screen.height;
 		
 		// Logo size is in pixels, based on screen width for both sides so it stays square.
-		logobw = EvilGuiImage.create("MainMenuIcons.SfondoLogo" ,t ,0 , 0, Screen.width * 1.8f, Screen.width * 1.8f, null,EvilGuiComponent.Align.Middle,EvilGuiComponent.Align.Middle);
+		logobw = EvilGuiImage.create("Guidelines.SfondoLogo" ,t ,0 , 0, Screen.width * 1.8f, Screen.width * 1.8f, null,EvilGuiComponent.Align.Middle,EvilGuiComponent.Align.Middle);
 		logobw.zorder = 1;
 		logobw.setAlpha(0.075f);
 		logobw.recalcSizeAndPos();
@@ -406,9 +406,10 @@ public class State_Guidelines1 : State
 	public void destroyGUI()
 	{
 		// Components are removed by name prefix; every component here is named with "Guidelines.",
-		// including the modal-free background and slides.
+		// including the background and slides, and an open modal with "Modal.".
 		EvilGui.Self.destroyGui("SlideMenuButtons");
 		EvilGui.Self.destroyGui("Guidelines");
+		GuiHelper.destroyModal();
 
 		// Resets the exit guard so the state can be left again after re-entry.
 		exiting = false;

@@ -69,9 +69,8 @@ public class State_Tutor : State
 				    heart2.setAlpha(0f);
 					if(audioon) EvilAudioManager.Self.PlaySFX("sfx/beep", "sfx");
 				}
-				// Reset to zero instead of subtracting the interval, so any frame overshoot is
-				// dropped rather than carried into the next beat.
-				heartElapsed = 0f;
+				// Subtracting the interval carries any frame overshoot into the next beat.
+				heartElapsed -= 60f / GameOptions.Self.metronomeCorrectCPM;
 			}
 			
 			
@@ -335,6 +334,7 @@ public class State_Tutor : State
 		EvilGui.Self.destroyGui("MainMenuGui");
 		EvilGui.Self.destroyGui("Guidelines");
 		EvilGui.Self.destroyGui("Tutor");
+		GuiHelper.destroyModal();
 		exiting = false;
 	}
 

@@ -96,9 +96,14 @@ public class PracticeTests
 		Scene.run(tapLens);
 		Assert.Equal(0, modalTexts());
 
+		Scene.run("drag 100 300 400 300 10");
+		PlayerLoop.RunFrames(30);
+		Scene.run(tapLens);
 		TestGame.tap("Guidelines.MENU");
 		PlayerLoop.RunFrames(40);
 		Assert.NotNull(TestGame.find("MainMenu.Button_0"));
+		Assert.Equal(0, modalTexts());
+		Assert.Single(EvilGui.Self.components, c => c != null && c.name.EndsWith("SfondoLogo"));
 	}
 
 	[Fact]
@@ -133,7 +138,7 @@ public class PracticeTests
 		EvilGuiComponent small = TestGame.find("Tutor.hearthSMALL");
 		float before = big.getColor().a;
 
-		// At 110 a minute a beat lasts 60/110 s, which the hearts round up to 28 frames.
+		// At 110 a minute a beat lasts 60/110 s, about 27.3 frames, so ten beats fall within 280.
 		string log = TestGame.output(() => PlayerLoop.RunFrames(28 * 10));
 		Assert.Equal(10, log.Split('\n').Count(line => line == "PlayOneShot: beep volume 0.8"));
 		Assert.Equal(before, big.getColor().a);
@@ -154,9 +159,11 @@ public class PracticeTests
 		TestGame.tap("Modal.OK");
 		Assert.Null(TestGame.find("Modal.text"));
 
+		TestGame.tap("Tutor.HELP");
 		TestGame.tap("Guidelines.MENU");
 		PlayerLoop.RunFrames(40);
 		Assert.NotNull(TestGame.find("MainMenu.Button_0"));
 		Assert.Null(TestGame.find("Tutor.RESET"));
+		Assert.Null(TestGame.find("Modal.text"));
 	}
 }
