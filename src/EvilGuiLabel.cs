@@ -205,18 +205,18 @@ public class EvilGuiLabel : EvilGuiComponent {
       // scale factor is 0.5.
       sfactor = fontSize / font.getBaseSize();
 
-      int lineCount = text.Split('\n').Length;
+      int lineCount = (text ?? "").Split('\n').Length;
 
       // Drawing starts at the top: with base 32, factor 0.5, two lines and spacing 4, cury starts
       // at 40 and each line goes down.
       cury = Mathf.RoundToInt(font.getBaseSize() * sfactor * lineCount) + actualState.textLineSpacing * lineCount;
 
-      vertex = new Vector3[text.Length * 4]; // 4 vertices per character
-      faces = new int[text.Length * 6]; // 2 triangles = 6 vertices per character
-      uv = new Vector2[text.Length * 4]; // 4 uv points per character
+      vertex = new Vector3[vertices * 4]; // 4 vertices per character
+      faces = new int[vertices * 6]; // 2 triangles = 6 vertices per character
+      uv = new Vector2[vertices * 4]; // 4 uv points per character
       maxWidth = 0;
       EvilGuiChar ch;
-      for (int i = 0; i < text.Length; i++) {
+      for (int i = 0; i < vertices; i++) {
          // first get character info
          ch = font.getChar(text[i].ToString());
          if (text[i] == '\n') {
@@ -313,10 +313,11 @@ public class EvilGuiLabel : EvilGuiComponent {
    /// Change the font size of the Label to something else.
    /// </summary>
    public void setFontSize(float size) {
-      // With absolute height the size is scaled by the font scale and written back into the state.
+      // With absolute height the size is scaled by the font scale, and the unscaled size is
+      // written back into the state.
       if (_coordsType_H == CoordsType.Absolute) {
          fontSize = Mathf.RoundToInt(size * _fontScale);
-         actualState.textFontSize = fontSize;
+         actualState.textFontSize = Mathf.RoundToInt(size);
       } else {
          // With relative height the size is a fraction of the parent height, or of the screen
          // height with no parent; 0.05 on a 600 pixel screen gives 30.

@@ -65,6 +65,22 @@ public class GuiTests
 	}
 
 	[Fact]
+	public void ALabelTakesNoTextAndScalesItsFontSizeOnce()
+	{
+		clearMenu();
+		EvilGuiLabel empty = EvilGuiLabel.create("T.empty", null, 0, 0);
+		PlayerLoop.RunFrame();
+		Assert.Equal(0f, empty.w);
+
+		EvilGuiLabel label = EvilGuiLabel.create("T.label", "TAP", 0, 0);
+		label.setFontScale(2f);
+		label.setFontSize(20);
+		Assert.Equal(40, label.fontSize);
+		label.setFontScale(1.5f);
+		Assert.Equal(30, label.fontSize);
+	}
+
+	[Fact]
 	public void EveryCurveRunsFromZeroToOne()
 	{
 		foreach (EasingType type in Enum.GetValues(typeof(EasingType)))
