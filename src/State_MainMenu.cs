@@ -12,6 +12,7 @@ public class State_MainMenu : State
 	private EvilGuiImage sfondo;
 	private EvilGuiImage logobw;
 	private EvilGuiLabel btnMenuImage;
+	private bool exiting = false;
 	
 	public State_MainMenu()
 	{
@@ -178,6 +179,10 @@ public class State_MainMenu : State
 	/// </summary>
 	public void goToState(string stateName)
 	{
+		// A second tap during the fade is ignored, so the menu is left only once.
+		if (exiting)
+			return;
+		exiting = true;
 		EvilCameraManager.Self.FadeOutColor(Color.black,.5f,EasingType.Linear).setOnEasingComplete(() => { 	
 
 			mainMenu.destroy();
@@ -191,5 +196,6 @@ public class State_MainMenu : State
 		// Only "MainMenuGui" components are removed here; the menu and icon groups are removed in
 		// goToState.
 		EvilGui.Self.destroyGui("MainMenuGui");
+		exiting = false;
 	}
 }

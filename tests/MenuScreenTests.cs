@@ -41,6 +41,7 @@ public class MenuScreenTests
 		TestGame.tap("MainMenu.Button_2");
 		PlayerLoop.RunFrames(10);
 		Assert.NotNull(TestGame.find("MainMenu.Button_2"));
+		TestGame.tap("MainMenu.Button_0");
 		PlayerLoop.RunFrames(30);
 		Assert.Null(TestGame.find("MainMenu.Button_2"));
 		Assert.Equal(">About", ((EvilGuiLabel)TestGame.find("Guidelines.TITLE")).text);
