@@ -155,11 +155,11 @@ public class State_About : State {
 	}
 	
 	/// <summary>
-	/// Splits text into labels of roughly 29 characters. A newline before position 29 ends a line
-	/// there; otherwise, past 29 characters, the line breaks at the next space at or after that
-	/// count. The remainder keeps the break character at its start, and whatever is left at the end
-	/// becomes the last label. Example: a 40-character string with no spaces or newlines stays a
-	/// single label.
+	/// Splits text into labels of roughly 29 characters. A newline before position 29, past a
+	/// newline at the start, ends a line there and is dropped; otherwise, past 29 characters, the
+	/// line breaks at the next space at or after that count. The remainder keeps that space at its
+	/// start, and whatever is left at the end becomes the last label. Example: a 40-character
+	/// string with no spaces or newlines stays a single label.
 	/// </summary>
 	public void SpampanizzaStringa(string _mystr){
 		int MAX_LINE_LENGTH = 29;
@@ -170,10 +170,10 @@ public class State_About : State {
 		
 		for(i = 0;i<_mystr.Length;i++){
 			j++;
-			int idx =_mystr.IndexOf("\n");
+			int idx =_mystr.IndexOf("\n", 1);
 			if(idx>0 && idx < MAX_LINE_LENGTH){
 				addText(_mystr.Substring(0,idx));
-				_mystr = _mystr.Substring(idx, _mystr.Length-idx);
+				_mystr = _mystr.Substring(idx+1, _mystr.Length-idx-1);
 				j = 0;
 				i = 0;
 			}

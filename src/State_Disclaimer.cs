@@ -120,8 +120,9 @@ public class State_Disclaimer : State {
 			
 			
 			// Same wrapping as in the About screen but at 25 characters: a newline before position
-			// 25 ends a line; past 25 characters, the break falls at the next space at or after
-			// the count, and that space or newline starts the next label.
+			// 25, past a newline at the start, ends a line and is dropped; past 25 characters, the
+			// break falls at the next space at or after the count, and that space starts the next
+			// label.
 			int MAX_LINE_LENGTH = 25;
 			
 			int i = 0;
@@ -130,10 +131,10 @@ public class State_Disclaimer : State {
 			
 			for(i = 0;i<s.Length;i++){
 				j++;
-				int idx =s.IndexOf("\n");
+				int idx =s.IndexOf("\n", 1);
 				if(idx>0 && idx < MAX_LINE_LENGTH){
 					addText(s.Substring(0,idx));
-					s = s.Substring(idx, s.Length-idx);
+					s = s.Substring(idx+1, s.Length-idx-1);
 					j = 0;
 					i = 0;
 				}
