@@ -177,9 +177,12 @@ public class EvilCameraManager : MonoBehaviour {
         Initialize();
         return Easing.easeFloat(0f, 1f, _time, _easingType)
             .setOnEasingProgressFloat( (Easing es, float val) => {
-                myPlaneMat.SetColor("_Color", new Color(curFadeColor.r, curFadeColor.g, curFadeColor.b, val));
+                if (!error)
+                    myPlaneMat.SetColor("_Color", new Color(curFadeColor.r, curFadeColor.g, curFadeColor.b, val));
             })
             .setOnEasingStart( delegate() { 
+                if (error)
+                    return;
                 curFadeColor = new Color(_col.r, _col.g, _col.b, 0f);
                 myPlaneRenderer.enabled = true;
                 myPlaneMat.SetColor("_Color", curFadeColor);

@@ -153,6 +153,8 @@ public class State_VivaMenu : State
 		twIcon.refresh();
 		viva2013Icon.recalcSizeAndPos();
 		viva2013Icon.refresh();
+		videoIcon.recalcSizeAndPos();
+		videoIcon.refresh();
 		ytIcon.recalcSizeAndPos();
 		ytIcon.refresh();
 
