@@ -191,9 +191,6 @@ public class EvilGuiLabel : EvilGuiComponent {
          vertices = 0;
       }
 
-      vertex = new Vector3[vertices * 4];
-      faces = new int[vertices * 6];
-      uv = new Vector2[vertices * 4];
       mesh = GetComponent<MeshFilter>().mesh;
       mesh.Clear();
 
@@ -322,11 +319,9 @@ public class EvilGuiLabel : EvilGuiComponent {
          // With relative height the size is a fraction of the parent height, or of the screen
          // height with no parent; 0.05 on a 600 pixel screen gives 30.
          if (parentComponent == null) {
-            int parenth = Screen.height;
-            fontSize = Mathf.RoundToInt(size * parenth);
+            fontSize = Mathf.RoundToInt(size * Screen.height);
          } else {
-            int parentSize = parentComponent.rh;
-            fontSize = Mathf.RoundToInt(size * parentSize);
+            fontSize = Mathf.RoundToInt(size * parentComponent.rh);
          }
       }
 

@@ -36,7 +36,6 @@ public class GamePlayManager : MonoBehaviour
 
     public static void createInGameGui()
     {
-        CatalogManager C = CatalogManager.Self;
     }
     
     public static void exit_CB(Vector3 pos, EvilGuiComponent source)

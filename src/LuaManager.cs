@@ -56,7 +56,7 @@ public class LuaManager
             try
             {
                 _gameLua.DoString(luaScriptText.text);
-            } catch (KopiLua.Lua.LuaException lue){
+            } catch (KopiLua.Lua.LuaException){
                 printError(path + "/" + luaScriptText.name);
             }
 		}
@@ -81,7 +81,7 @@ public class LuaManager
         {
             _gameLua.DoString(preloadedScripts[path][name].text);
         }
-        catch (KopiLua.Lua.LuaException lue)
+        catch (KopiLua.Lua.LuaException)
         {
             printError(path + "/" + name);
         }
@@ -159,7 +159,7 @@ public class LuaManager
                 {
                     _gameLua.DoString(param);
                 }
-                catch (KopiLua.Lua.LuaException lue)
+                catch (KopiLua.Lua.LuaException)
                 {
                     printError("Commandline");
                 }

@@ -40,8 +40,7 @@ using UnityEngine;
 			states.addState(new SequenceState_Easing(es, skip));
 		}
 		public void queue(Easing es ){
-			bool sk = true;
-			states.addState(new SequenceState_Easing(es, sk));
+			states.addState(new SequenceState_Easing(es, true));
 		}
 		public void queue(sequenceDelegate code){
 			states.addState(new SequenceState_ExecuteDelegate(code));
@@ -63,16 +62,13 @@ using UnityEngine;
 			states.onSequenceEnd+=end;
 		}
 		/// <summary>
-		/// Same as above but with no end handler; a null delegate added to onSequenceEnd leaves it
-		/// unchanged.
+		/// Same as above but with no end handler.
 		/// </summary>
 		public void queueEnd(){
-			sequenceEndReached end=null;
 			states.addState(new SequenceState_ExecuteDelegate(()=>{
 				Debug.Log("muoio");
 				Sequencer.unregister(this);
 			}));
-			states.onSequenceEnd+=end;
 		}		
 		public void update(){
 			states.update();

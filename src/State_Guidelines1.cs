@@ -271,9 +271,6 @@ public class State_Guidelines1 : State
 
 		Texture t = ResourceManager.loadTexture("textures/viva_icon_bw");
 		
-		// Both operands are int, so this is integer division, for example 1080/1920 gives 0.
-		float ratio = Screen.width  / Screen.height;
-		
 		// Logo size is in pixels, based on screen width for both sides so it stays square.
 		logobw = EvilGuiImage.create("Guidelines.SfondoLogo" ,t ,0 , 0, Screen.width * 1.8f, Screen.width * 1.8f, null,EvilGuiComponent.Align.Middle,EvilGuiComponent.Align.Middle);
 		logobw.zorder = 1;
@@ -326,8 +323,6 @@ public class State_Guidelines1 : State
 	public void hLENTE(Vector3 coords, EvilGuiComponent cmp)
 	{
 		//open modal
-		string[] buttons = { "ok"};
-		
 		EvilGuiContainer cont = EvilGuiContainer.create("Modal.bg",0,0,1,1);
 		cont.setCoordsType(EvilGuiComponent.CoordsType.Relative);
 		cont.zorder = 100;

@@ -92,9 +92,6 @@ public class State_MainMenu : State
 		
 		Texture t1 = ResourceManager.loadTexture("textures/viva_icon_bw");
 		
-		// Integer division, so ratio is a whole number.
-		float ratio = Screen.width  / Screen.height;
-
 		logobw = EvilGuiImage.create("MainMenuIcons.SfondoLogo",t1,0, 0, Screen.width * 1.8f, Screen.width * 1.8f, null,EvilGuiComponent.Align.Middle,EvilGuiComponent.Align.Middle);
 		logobw.zorder = 1;
 		logobw.setAlpha(0.2f);

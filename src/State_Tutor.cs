@@ -45,9 +45,8 @@ public class State_Tutor : State
 	
 	public override void update()
 	{
-		// The sensor total is a float, so it is rounded for display on every frame, even before
-		// ready is set.
-		lblTotalCompressions.setText(Mathf.RoundToInt(EvilSensorManager.Self.compressioniTotali).ToString());
+		// The sensor total is shown on every frame, even before ready is set.
+		lblTotalCompressions.setText(EvilSensorManager.Self.compressioniTotali.ToString());
 
 		if(ready){
 			heartElapsed += Time.deltaTime;
@@ -138,7 +137,7 @@ public class State_Tutor : State
 		sfondo.zorder -= 10;
 		
 		
-		Texture bw = (Texture)ResourceManager.loadTexture("textures/viva_icon_bw");
+		Texture bw = ResourceManager.loadTexture("textures/viva_icon_bw");
 		// The width is used for both sides so the faint logo stays square. At 1.8 times the screen
 		// width it overflows the screen.
 		logobw 		= EvilGuiImage.create("Guidelines.SfondoLogo", bw, 0, 0, Screen.width*1.8f, Screen.width*1.8f, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle);
@@ -197,7 +196,7 @@ public class State_Tutor : State
 		
 		// Aspect factor for the hearts. Relative height is multiplied by width/height so the
 		// images come out square on screen.
-		float c = (float)Screen.width/(float)Screen.height;
+		float c = (float)Screen.width/Screen.height;
 		
 		heart1 = EvilGuiImage.create("Tutor.hearthBIG", heart, 0.05f, 0.1f, 0.2f, 0.2f*c, null, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
 		heart2 = EvilGuiImage.create("Tutor.hearthSMALL", heart, 0.1f, 0.15f, 0.1f, 0.1f*c, null, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
@@ -252,8 +251,6 @@ public class State_Tutor : State
 	
 	public void hHELP(Vector3 _coords, EvilGuiComponent bmp)
 	{
-		string[] buttons = new string[] { "ok" };
-			
 		// Full-screen container at zorder 100 so the help dialog draws above the practice GUI.
 		EvilGuiContainer dialogContainer = EvilGuiContainer.create("Modal.bg", 0, 0, 1, 1);
 		dialogContainer.setCoordsType(EvilGuiComponent.CoordsType.Relative);

@@ -79,7 +79,6 @@ public class State_VivaMenu : State
 		lblTitle.refresh();
 		lblTitle.recalcSizeAndPos();
 		
-		Color mycolor 			= new Color32(255,255,255,255);
 		Texture t				= ResourceManager.loadTexture("textures/sfondo_menu");
 		// Given in pixels at full screen size and centred, so it covers the whole display.
 		sfondo 					= EvilGuiImage.create("Viva.Sfondo", t, 0, 0, Screen.width, Screen.height, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle);
@@ -88,7 +87,7 @@ public class State_VivaMenu : State
 		sfondo.Update();
 		
 		//TEXTURE BW
-		Texture bw = (Texture)ResourceManager.loadTexture("textures/viva_icon_bw");
+		Texture bw = ResourceManager.loadTexture("textures/viva_icon_bw");
 		logobw 		= EvilGuiImage.create("Viva.SfondoLogo", bw, 0, 0, Screen.width*1.8f, Screen.width*1.8f, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle);
 		logobw.zorder = 0;
 		logobw.setAlpha(0.2f);
