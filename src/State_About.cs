@@ -134,12 +134,12 @@ public class State_About : State {
 			CM["ABOUT_TEXT2"]+" "+
 			CM["ABOUT_TEXT3"]+" "+
 			CM["ABOUT_TEXT4"];
-		SpampanizzaStringa(s);
+		addWrappedText(s);
 		addText(" ");
 		addImage("Textures/viva_logo512x512",0.4f);
 		addText(" ");
 		s = CM["ABOUT_TEXT5"];
-		SpampanizzaStringa(s);
+		addWrappedText(s);
 		addText(" ");
 		addText(" ");
 		addText("App made by STUDIO EVIL");
@@ -161,7 +161,7 @@ public class State_About : State {
 	/// start, and whatever is left at the end becomes the last label. Example: a 40-character
 	/// string with no spaces or newlines stays a single label.
 	/// </summary>
-	public void SpampanizzaStringa(string _mystr){
+	public void addWrappedText(string _mystr){
 		int MAX_LINE_LENGTH = 29;
 		
 		int i = 0;

@@ -145,22 +145,22 @@ public class State_Guidelines1 : State
 
 		for(int x = 1; x <= 8 ; x ++)
 		{
-			string shortcatalogKey = "SLIDE_LT_" + x;
-			string shorttText = CM["SLIDE_LT_" + x];
+			string longTextKey = "SLIDE_LT_" + x;
+			string catalogLongText = CM["SLIDE_LT_" + x];
 
-			string longtText = string.Empty;
+			string longText = string.Empty;
 			
 			// The catalog gives back the key itself when there is no entry, so a missing long text
 			// is stored as empty and the magnifier is then disabled below.
-			if (shortcatalogKey != shorttText) {
-				longtText = shorttText;
+			if (longTextKey != catalogLongText) {
+				longText = catalogLongText;
 			} 
 
 			
 			Slide sl = new Slide(
 				x.ToString(),
 				CM["SLIDE_ST_" + x],				
-				longtText
+				longText
 				);
 
 			sl.texture = ResourceManager.loadTexture("textures/" + x);

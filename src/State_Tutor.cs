@@ -180,26 +180,26 @@ public class State_Tutor : State
 		Texture tHelp 	= Resources.Load("textures/Btn_HELP") as Texture;
 		Texture heart 	= Resources.Load("textures/cuore_rosso") as Texture;
 		
-		// Scales pixel sizes against an 854-pixel-tall reference screen. At 1708 px high, t is 2
-		// and the buttons draw twice their texture size.
-		float t = Screen.height/854.0f;
+		// Scales pixel sizes against an 854-pixel-tall reference screen. At 1708 px high, scale is
+		// 2 and the buttons draw twice their texture size.
+		float scale = Screen.height/854.0f;
 		
-		btnResetImage = EvilGuiImage.create("Tutor.RESET", tReset, 0.5f, 0.5f, tReset.width*t, tReset.height*t, null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Right);
+		btnResetImage = EvilGuiImage.create("Tutor.RESET", tReset, 0.5f, 0.5f, tReset.width*scale, tReset.height*scale, null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Right);
 		btnResetImage.registerDelegate(EvilGuiComponent.DEL_MOUSE_UP, hRESET);
 		btnResetImage.refresh();
 		btnResetImage.recalcSizeAndPos();
 		
-		btnHelpImage = EvilGuiImage.create("Tutor.HELP", tHelp, 0.5f, 0.5f, tHelp.width*t, tHelp.height*t, null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Left);
+		btnHelpImage = EvilGuiImage.create("Tutor.HELP", tHelp, 0.5f, 0.5f, tHelp.width*scale, tHelp.height*scale, null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Left);
 		btnHelpImage.registerDelegate(EvilGuiComponent.DEL_MOUSE_UP, hHELP);
 		btnHelpImage.refresh();
 		btnHelpImage.recalcSizeAndPos();
 		
 		// Aspect factor for the hearts. Relative height is multiplied by width/height so the
 		// images come out square on screen.
-		float c = (float)Screen.width/Screen.height;
+		float aspect = (float)Screen.width/Screen.height;
 		
-		heart1 = EvilGuiImage.create("Tutor.hearthBIG", heart, 0.05f, 0.1f, 0.2f, 0.2f*c, null, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
-		heart2 = EvilGuiImage.create("Tutor.hearthSMALL", heart, 0.1f, 0.15f, 0.1f, 0.1f*c, null, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
+		heart1 = EvilGuiImage.create("Tutor.hearthBIG", heart, 0.05f, 0.1f, 0.2f, 0.2f*aspect, null, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
+		heart2 = EvilGuiImage.create("Tutor.hearthSMALL", heart, 0.1f, 0.15f, 0.1f, 0.1f*aspect, null, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
 		heart1.setCoordsType(EvilGuiComponent.CoordsType.Relative);
 		heart2.setCoordsType(EvilGuiComponent.CoordsType.Relative);
 		heart1.Update();
@@ -207,10 +207,10 @@ public class State_Tutor : State
 		heart2.Update();
 		heart2.recalcSizeAndPos();
 		
-		// Offsets are absolute pixels scaled by t. Compressions sit 100 reference pixels above the
+		// Offsets are absolute pixels times scale. Compressions sit 100 reference pixels above the
 		// centre and the rate sits 70 below it.
-		lblTotalCompressions = EvilGuiLabel.create("Tutor.Compressions", compressions.ToString(), 0f, -100f*t, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle);
-		lblCPM = EvilGuiLabel.create("Tutor.currentCPM", currentCPM.ToString(), 0f, 70f*t, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle);
+		lblTotalCompressions = EvilGuiLabel.create("Tutor.Compressions", compressions.ToString(), 0f, -100f*scale, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle);
+		lblCPM = EvilGuiLabel.create("Tutor.currentCPM", currentCPM.ToString(), 0f, 70f*scale, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle);
 		lblTotalCompressions.setCoordsType(EvilGuiComponent.CoordsType.Absolute);
 		lblCPM.setCoordsType(EvilGuiComponent.CoordsType.Absolute);
 		lblCPM.setSkin("GAME_MenuButton");
@@ -237,7 +237,7 @@ public class State_Tutor : State
 	/// Restarts counting without leaving the state. The sensor is reset too, so the next frame's
 	/// total reads from zero.
 	/// </summary>
-	public void hRESET(Vector3 _coords, EvilGuiComponent bmp)
+	public void hRESET(Vector3 _coords, EvilGuiComponent cmp)
 	{
 		compressions = 0;
 		currentCPM = 0f;
@@ -249,7 +249,7 @@ public class State_Tutor : State
 	}
 	
 	
-	public void hHELP(Vector3 _coords, EvilGuiComponent bmp)
+	public void hHELP(Vector3 _coords, EvilGuiComponent cmp)
 	{
 		// Full-screen container at zorder 100 so the help dialog draws above the practice GUI.
 		EvilGuiContainer dialogContainer = EvilGuiContainer.create("Modal.bg", 0, 0, 1, 1);
